@@ -1,0 +1,90 @@
+namespace HANDWRITINGLib
+{
+    using System;
+    using System.Collections;
+    using System.Reflection;
+    using System.Runtime.InteropServices;
+    using System.Runtime.InteropServices.ComTypes;
+
+    internal sealed partial class _DHandwritingEvents_EventProvider : _DHandwritingEvents_Event, IDisposable
+    {
+        private IConnectionPointContainer m_ConnectionPointContainer;
+        private ArrayList m_aEventSinkHelpers;
+        private IConnectionPoint m_ConnectionPoint;
+
+        private void Init()
+        {
+            IConnectionPoint point;
+            Guid g;
+            g = new Guid(new byte[] { 0x19, 80, 0xbb, 0xa5, 0x3a, 0xc2, 0x8b, 0x41, 0x97, 0x9f, 0x5c, 0xbf, 0x35, 0x60, 0x12, 0x20 });
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out point);
+            this.m_ConnectionPoint = (IConnectionPoint) point;
+            this.m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public void add_WritingResult(_DHandwritingEvents_WritingResultEventHandler value)
+        {
+            lock (this)
+            {
+                // Connecting is deferred until the first subscription, or the first one after the
+                // last removal.
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _DHandwritingEvents_SinkHelper helper = new _DHandwritingEvents_SinkHelper();
+                int num;
+                // Advise returns the cookie that Unadvise needs when this listener is removed.
+                this.m_ConnectionPoint.Advise(helper, out num);
+                helper.m_dwCookie = num;
+                helper.m_WritingResultDelegate = value;
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+
+        public void remove_WritingResult(_DHandwritingEvents_WritingResultEventHandler value)
+        {
+            lock (this)
+            {
+                // A null list means no listener is connected, so removal does nothing.
+                if (this.m_aEventSinkHelpers != null)
+                {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _DHandwritingEvents_SinkHelper helper = (_DHandwritingEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+                        // Only the first matching helper is removed, so a delegate added twice
+                        // needs two removals.
+                        if ((helper.m_WritingResultDelegate != null) && helper.m_WritingResultDelegate.Equals(value))
+                        {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            // count was read before RemoveAt, so count == 1 means the list is now
+                            // empty. The connection point is released and both fields are nulled,
+                            // so the next add runs Init again.
+                            if (count == 1)
+                            {
+                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public _DHandwritingEvents_EventProvider(object RCWWithEvents)
+        {
+            this.m_ConnectionPointContainer = (IConnectionPointContainer) RCWWithEvents;
+        }
+
+        public void Dispose()
+        {
+            typeof(_DHandwritingEvents_EventProvider).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
+            // Suppressing finalization after the explicit call keeps cleanup from running twice.
+            GC.SuppressFinalize(this);
+        }
+    }
+}
