@@ -123,6 +123,8 @@ namespace HANDWRITINGLib
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(15)]
         public virtual extern void SetRecognize(int iStrokeInterval, int iMatchRange, int bMatchMulti);
+
+        public virtual extern event HANDWRITINGLib._DHandwritingEvents_WritingResultEventHandler WritingResult;
     }
 
     [System.Runtime.InteropServices.ComImportAttribute()]
@@ -206,6 +208,70 @@ namespace HANDWRITINGLib
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1)]
         void WritingResult([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string pszCandidate);
+    }
+
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("2D7613DD-48E3-478E-8597-C7775DCA7C0A")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(HANDWRITINGLib.HandwritingClass))]
+    public interface Handwriting : HANDWRITINGLib._DHandwriting, HANDWRITINGLib._DHandwritingEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The managed event interface of the control. ComEventInterface names the provider that the
+    /// runtime creates, with the control's object, when a caller subscribes to WritingResult.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(HANDWRITINGLib._DHandwritingEvents), typeof(HANDWRITINGLib._DHandwritingEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _DHandwritingEvents_Event
+    {
+        
+        event HANDWRITINGLib._DHandwritingEvents_WritingResultEventHandler WritingResult;
+    }
+
+    internal sealed partial class _DHandwritingEvents_EventProvider
+    {
+        
+        event HANDWRITINGLib._DHandwritingEvents_WritingResultEventHandler HANDWRITINGLib._DHandwritingEvents_Event.WritingResult
+        {
+            add
+            {
+                this.add_WritingResult(value);
+            }
+            remove
+            {
+                this.remove_WritingResult(value);
+            }
+        }
+        
+        /// <summary>
+        /// Dispose calls this by reflection. Each sink still in the list is disconnected by its
+        /// cookie and the connection point is released; a finalizer must not throw, so failures
+        /// are swallowed.
+        /// </summary>
+        ~_DHandwritingEvents_EventProvider()
+        {
+            lock (this)
+            {
+                try
+                {
+                    if ((this.m_ConnectionPoint != null))
+                    {
+                        int count = this.m_aEventSinkHelpers.Count;
+                        for (int i = 0; i < count; i++)
+                        {
+                            _DHandwritingEvents_SinkHelper helper = (_DHandwritingEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                        }
+                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    }
+                }
+                catch (System.Exception )
+                {
+                }
+            }
+        }
     }
 
     /// <summary>
