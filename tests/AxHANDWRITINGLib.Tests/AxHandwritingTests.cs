@@ -48,10 +48,11 @@ public class AxHandwritingTests
             Assert.Equal(0, control.Authorize(1, 2, 3, 4, 5));
             var results = new List<string>();
             control.WritingResult += (sender, e) => { Assert.Same(control, sender); results.Add(e.pszCandidate); };
-            control.Writing(0, 10);
-            Assert.Equal(1, control.IsWriting());
-            control.Writing(20, 10); control.Writing(-1, 0);
-            control.Writing(10, 0); control.Writing(10, 20); control.Writing(-1, -1);
+            WriteTen((x, y) =>
+            {
+                control.Writing(x, y);
+                if (x >= 0) Assert.Equal(1, control.IsWriting());
+            });
             Assert.Equal(new[] { "十" }, results);
             Assert.Equal("十", control.GetCandidate());
             Assert.Equal(0, control.IsWriting());
