@@ -28,17 +28,16 @@ namespace AxHANDWRITINGLib
         {
             // Each wrapper method checks ocx first because it is null until the control has been
             // created and its interfaces attached, for example before the form handle exists.
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Authorize", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int returnValue = ocx.Authorize(sN1, sN2, sN3, sN4, sN5);
-            return returnValue;
+            return ocx.Authorize(sN1, sN2, sN3, sN4, sN5);
         }
         
         public virtual void Writing(int iX, int iY)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Writing", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -47,12 +46,11 @@ namespace AxHANDWRITINGLib
         
         public virtual int IsWriting()
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("IsWriting", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int returnValue = ocx.IsWriting();
-            return returnValue;
+            return ocx.IsWriting();
         }
         
         /// <summary>
@@ -61,7 +59,7 @@ namespace AxHANDWRITINGLib
         /// </summary>
         public virtual void BeginSignature(int crBackground)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("BeginSignature", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -70,7 +68,7 @@ namespace AxHANDWRITINGLib
         
         public virtual void EndSignature()
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EndSignature", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -79,7 +77,7 @@ namespace AxHANDWRITINGLib
         
         public virtual void ClearSignature()
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ClearSignature", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -92,57 +90,52 @@ namespace AxHANDWRITINGLib
         /// </summary>
         public virtual int SaveSignature(string pszPath)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SaveSignature", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int returnValue = ocx.SaveSignature(pszPath);
-            return returnValue;
+            return ocx.SaveSignature(pszPath);
         }
         
         public virtual int IsSigning()
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("IsSigning", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int returnValue = ocx.IsSigning();
-            return returnValue;
+            return ocx.IsSigning();
         }
         
         public virtual string GetCandidate()
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetCandidate", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string returnValue = ocx.GetCandidate();
-            return returnValue;
+            return ocx.GetCandidate();
         }
         
         public virtual string GetPhrase(string pszChar)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetPhrase", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string returnValue = ocx.GetPhrase(pszChar);
-            return returnValue;
+            return ocx.GetPhrase(pszChar);
         }
         
         public virtual string GetSentence(string pszChar)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetSentence", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string returnValue = ocx.GetSentence(pszChar);
-            return returnValue;
+            return ocx.GetSentence(pszChar);
         }
         
         public virtual void SetPen(int iStyle, int iWidth, int crColor)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SetPen", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -155,7 +148,7 @@ namespace AxHANDWRITINGLib
         /// </summary>
         public virtual void SetCanvas(int hwndPaint, int iMarginLeft, int iMarginTop, int iMarginRight, int iMarginBottom)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SetCanvas", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -167,7 +160,7 @@ namespace AxHANDWRITINGLib
         /// </summary>
         public virtual void SetOption(int bStrokeSmooth, int bStrokeExtend)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SetOption", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -176,7 +169,7 @@ namespace AxHANDWRITINGLib
         
         public virtual void SetRecognize(int iStrokeInterval, int iMatchRange, int bMatchMulti)
         {
-            if ((ocx == null))
+            if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SetRecognize", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
@@ -218,7 +211,7 @@ namespace AxHANDWRITINGLib
                 // If the cast fails the exception is swallowed and ocx stays null, so every
                 // wrapper method then throws InvalidActiveXStateException instead of calling into
                 // the control.
-                this.ocx = ((HANDWRITINGLib._DHandwriting)(this.GetOcx()));
+                this.ocx = (HANDWRITINGLib._DHandwriting)this.GetOcx();
             }
             catch (System.Exception )
             {
@@ -231,7 +224,7 @@ namespace AxHANDWRITINGLib
         /// </summary>
         internal void RaiseOnWritingResult(object sender, _DHandwritingEvents_WritingResultEvent e)
         {
-            if ((this.WritingResult != null))
+            if (this.WritingResult != null)
             {
                 this.WritingResult(sender, e);
             }
