@@ -21,14 +21,13 @@ namespace HANDWRITINGLib
         /// </summary>
         public int m_dwCookie;
         
-        public void WritingResult(string a)
+        public void WritingResult(string pszCandidate)
         {
             // If no delegate is attached, the result string is dropped without any error, so a
             // result that arrives before a handler is attached is lost.
-            if ((this.m_WritingResultDelegate != null))
+            if (this.m_WritingResultDelegate != null)
             {
-                this.m_WritingResultDelegate.Invoke(a);
-                return;
+                this.m_WritingResultDelegate.Invoke(pszCandidate);
             }
         }
         
@@ -256,7 +255,7 @@ namespace HANDWRITINGLib
             {
                 try
                 {
-                    if ((this.m_ConnectionPoint != null))
+                    if (this.m_ConnectionPoint != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
                         for (int i = 0; i < count; i++)

@@ -14,11 +14,8 @@ namespace HANDWRITINGLib
 
         private void Init()
         {
-            IConnectionPoint point;
-            Guid g;
-            g = new Guid(new byte[] { 0x19, 80, 0xbb, 0xa5, 0x3a, 0xc2, 0x8b, 0x41, 0x97, 0x9f, 0x5c, 0xbf, 0x35, 0x60, 0x12, 0x20 });
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out point);
-            this.m_ConnectionPoint = (IConnectionPoint) point;
+            Guid iid = typeof(_DHandwritingEvents).GUID;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -33,10 +30,8 @@ namespace HANDWRITINGLib
                     this.Init();
                 }
                 _DHandwritingEvents_SinkHelper helper = new _DHandwritingEvents_SinkHelper();
-                int num;
                 // Advise returns the cookie that Unadvise needs when this listener is removed.
-                this.m_ConnectionPoint.Advise(helper, out num);
-                helper.m_dwCookie = num;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_WritingResultDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
