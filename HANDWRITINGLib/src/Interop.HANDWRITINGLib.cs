@@ -229,50 +229,6 @@ namespace HANDWRITINGLib
         event HANDWRITINGLib._DHandwritingEvents_WritingResultEventHandler WritingResult;
     }
 
-    internal sealed partial class _DHandwritingEvents_EventProvider
-    {
-        
-        event HANDWRITINGLib._DHandwritingEvents_WritingResultEventHandler HANDWRITINGLib._DHandwritingEvents_Event.WritingResult
-        {
-            add
-            {
-                this.add_WritingResult(value);
-            }
-            remove
-            {
-                this.remove_WritingResult(value);
-            }
-        }
-        
-        /// <summary>
-        /// Dispose calls this by reflection. Each sink still in the list is disconnected by its
-        /// cookie and the connection point is released; a finalizer must not throw, so failures
-        /// are swallowed.
-        /// </summary>
-        ~_DHandwritingEvents_EventProvider()
-        {
-            lock (this)
-            {
-                try
-                {
-                    if (this.m_ConnectionPoint != null)
-                    {
-                        int count = this.m_aEventSinkHelpers.Count;
-                        for (int i = 0; i < count; i++)
-                        {
-                            _DHandwritingEvents_SinkHelper helper = (_DHandwritingEvents_SinkHelper) this.m_aEventSinkHelpers[i];
-                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                        }
-                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                    }
-                }
-                catch (System.Exception )
-                {
-                }
-            }
-        }
-    }
-
     /// <summary>
     /// The delegate type used for the WritingResult event. It is hidden from COM because it exists
     /// only on the managed side.

@@ -6,7 +6,7 @@ namespace HANDWRITINGLib
     using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
 
-    internal sealed partial class _DHandwritingEvents_EventProvider : _DHandwritingEvents_Event, IDisposable
+    internal sealed class _DHandwritingEvents_EventProvider : _DHandwritingEvents_Event, IDisposable
     {
         private IConnectionPointContainer m_ConnectionPointContainer;
         private ArrayList m_aEventSinkHelpers;
@@ -80,6 +80,46 @@ namespace HANDWRITINGLib
             typeof(_DHandwritingEvents_EventProvider).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
             // Suppressing finalization after the explicit call keeps cleanup from running twice.
             GC.SuppressFinalize(this);
+        }
+
+        event _DHandwritingEvents_WritingResultEventHandler _DHandwritingEvents_Event.WritingResult
+        {
+            add
+            {
+                this.add_WritingResult(value);
+            }
+            remove
+            {
+                this.remove_WritingResult(value);
+            }
+        }
+
+        /// <summary>
+        /// Dispose calls this by reflection. Each sink still in the list is disconnected by its
+        /// cookie and the connection point is released; a finalizer must not throw, so failures
+        /// are swallowed.
+        /// </summary>
+        ~_DHandwritingEvents_EventProvider()
+        {
+            lock (this)
+            {
+                try
+                {
+                    if (this.m_ConnectionPoint != null)
+                    {
+                        int count = this.m_aEventSinkHelpers.Count;
+                        for (int i = 0; i < count; i++)
+                        {
+                            _DHandwritingEvents_SinkHelper helper = (_DHandwritingEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                        }
+                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
     }
 }
