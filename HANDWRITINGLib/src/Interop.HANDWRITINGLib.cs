@@ -9,8 +9,8 @@ namespace HANDWRITINGLib
     {
         
         /// <summary>
-        /// This field is public so the event add and remove code can combine delegates into it. It
-        /// holds every attached WritingResult handler as one multicast delegate.
+        /// This field is public so the event provider can set and compare it. It holds the one
+        /// WritingResult handler that this sink was created for.
         /// </summary>
         public _DHandwritingEvents_WritingResultEventHandler m_WritingResultDelegate;
         
